@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using AzTrade.Interfaces;
+using QualaTra.Interfaces;
 
 namespace YahooProvider
 {

@@ -10,4 +10,8 @@ internal sealed class Resources2 {
     [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
     internal Resources2() {
     }
+    
+    internal static object bs() {
+        return global::System.Drawing.Image.FromStream(typeof(Resources2).Assembly.GetManifestResourceStream("YahooProvider.header.png"));
+    }
 }
