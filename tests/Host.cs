@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Threading;
 using QualaTra.Interfaces;
 using Xunit;
 
@@ -36,14 +35,6 @@ namespace YahooProvider.Tests
             IBackfillData data;
             Assert.True(Backfills.TryTake(out data, TimeSpan.FromSeconds(30)), "no backfill reached the host");
             return data;
-        }
-
-        public static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 300 && !condition(); i++)
-            {
-                Thread.Sleep(100);
-            }
         }
 
         public static SymbolInfo Symbol(string symbol)

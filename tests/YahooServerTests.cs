@@ -40,7 +40,10 @@ namespace YahooProvider.Tests
             YahooProvider provider = Start(host, "AAPL", "MSFT", "ZZZ", "IBM");
             provider.CancelMarketData("IBM", Host.Symbol("IBM"));
             provider.Connect(null);
-            Host.WaitFor(() => host.Ticks.Count >= 5);
+            for (int i = 0; i < 300 && host.Ticks.Count < 5; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
             System.Threading.Thread.Sleep(5000);
             provider.Dispose(true);
             // The times as the code shifts them: UTC + 5 hours in December, + 1 ms.
