@@ -37,7 +37,8 @@ namespace YahooProvider.Tests
         public void PollsQuotesAndSendsTicksOfTheSubscribedSymbols()
         {
             Host host = new Host();
-            YahooProvider provider = Start(host, "AAPL", "MSFT", "ZZZ", "IBM");
+            // XOM's quote, first in the reply, has no time.
+            YahooProvider provider = Start(host, "XOM", "AAPL", "MSFT", "ZZZ", "IBM");
             provider.CancelMarketData("IBM", Host.Symbol("IBM"));
             provider.Connect(null);
             for (int i = 0; i < 300 && host.Ticks.Count < 5; i++)
@@ -46,10 +47,10 @@ namespace YahooProvider.Tests
             }
             System.Threading.Thread.Sleep(5000);
             provider.Dispose(true);
-            // The times as the code shifts them: UTC + 5 hours in December, + 1 ms.
-            Assert.Equal(new[] { "AAPL 19:30:00.001 230.4 1200", "AAPL 19:30:30.001 230.8 800", "AAPL 19:31:00.001 231 1500" },
+            // The quote's UTC time, + 1 ms.
+            Assert.Equal(new[] { "AAPL 14:30:00.001 230.4 1200", "AAPL 14:30:30.001 230.8 800", "AAPL 14:31:00.001 231 1500" },
                 host.Ticks.Where(tick => tick.StartsWith("AAPL")));
-            Assert.Equal(new[] { "MSFT 19:30:00.001 410.5 900", "MSFT 19:31:00.001 410.9 700" }, host.Ticks.Where(tick => tick.StartsWith("MSFT")));
+            Assert.Equal(new[] { "MSFT 14:30:00.001 410.5 900", "MSFT 14:31:00.001 410.9 700" }, host.Ticks.Where(tick => tick.StartsWith("MSFT")));
             Assert.Equal(5, host.Ticks.Count);
         }
 
@@ -64,7 +65,8 @@ namespace YahooProvider.Tests
             provider.Dispose(true);
             Assert.Equal("IBM", data.GetSymbol());
             Assert.Equal("id:IBM", data.GetSymbolID());
-            Assert.Equal(new[] { 250.2, 250.5 }, data.GetClose());
+            // Only the bars up to the tick that asked for it.
+            Assert.Equal(new[] { 250.2 }, data.GetClose());
         }
 
         [Fact]

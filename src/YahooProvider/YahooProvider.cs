@@ -78,56 +78,58 @@ namespace YahooProvider
 			{
 				int backfillEvery = (int)callDataProvider.GetSetting(Guard.ac(-1041409684));
 				Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-				JsonData root = JsonMapper.ToObject(e.Result);
-				DateTime epoch = new DateTime(1970, 1, 1);
-				JsonData results = root[Guard.ac(-1041409032)][Guard.ac(-1041409052)];
-				for (int i = 0; i < results.Count; i++)
+				try
 				{
-					JsonData quote = results[i];
-					int timestamp;
-					if (int.TryParse(quote[Guard.ac(-1041409127)].ToString(), out timestamp))
+					JsonData root = JsonMapper.ToObject(e.Result);
+					DateTime epoch = new DateTime(1970, 1, 1);
+					JsonData results = root[Guard.ac(-1041409032)][Guard.ac(-1041409052)];
+					for (int i = 0; i < results.Count; i++)
 					{
-						try
+						JsonData quote = results[i];
+						int timestamp;
+						if (int.TryParse(Convert.ToString(quote[Guard.ac(-1041409127)]), out timestamp))
 						{
-							string symbol = quote[Guard.ac(-1041409151)].ToString().Replace(Guard.ac(-1041409098), string.Empty);
-							string priceText = quote[Guard.ac(-1041409106)] == null ? string.Empty : quote[Guard.ac(-1041409106)].ToString();
-							string volumeText = quote[Guard.ac(-1041409193)] == null ? string.Empty : quote[Guard.ac(-1041409193)].ToString();
-							DateTime date = epoch.AddSeconds((double)timestamp);
-							if (lastTicks.ContainsKey(symbol))
+							try
 							{
-								YahooLastTick lastTick = lastTicks[symbol];
-								string tradeKey = priceText + Guard.ac(-1041409159) + timestamp;
-								if (tradeKey == lastTick.lastTrade)
+								string symbol = quote[Guard.ac(-1041409151)].ToString().Replace(Guard.ac(-1041409098), string.Empty);
+								string priceText = quote[Guard.ac(-1041409106)] == null ? string.Empty : quote[Guard.ac(-1041409106)].ToString();
+								string volumeText = quote[Guard.ac(-1041409193)] == null ? string.Empty : quote[Guard.ac(-1041409193)].ToString();
+								DateTime date = epoch.AddSeconds((double)timestamp);
+								if (lastTicks.ContainsKey(symbol))
 								{
-									continue;
-								}
-								lastTick.lastTrade = tradeKey;
-								double price;
-								if (double.TryParse(priceText, NumberStyles.Any, CultureInfo.InvariantCulture, out price))
-								{
-									double volume;
-									double.TryParse(volumeText, NumberStyles.Any, CultureInfo.InvariantCulture, out volume);
-                                    if (IsEasternDaylightTime(date))
-                                        date = date.AddHours(4);
-                                    else
-                                        date = date.AddHours(5);
-									lastTick.ticks++;
-									bool requestBackfill = false;
-									if (lastTick.ticks > backfillEvery)
+									YahooLastTick lastTick = lastTicks[symbol];
+									string tradeKey = priceText + Guard.ac(-1041409159) + timestamp;
+									if (tradeKey == lastTick.lastTrade)
 									{
-										lastTick.ticks = 0;
-										requestBackfill = true;
+										continue;
 									}
-									date = date.AddMilliseconds(1.0);
-									lastTick.lastDate = date;
-									ticks.Add(new TickPriceVolume(symbol, date, price, volume, requestBackfill));
+									lastTick.lastTrade = tradeKey;
+									double price;
+									if (double.TryParse(priceText, NumberStyles.Any, CultureInfo.InvariantCulture, out price))
+									{
+										double volume;
+										double.TryParse(volumeText, NumberStyles.Any, CultureInfo.InvariantCulture, out volume);
+										lastTick.ticks++;
+										bool requestBackfill = false;
+										if (lastTick.ticks > backfillEvery)
+										{
+											lastTick.ticks = 0;
+											requestBackfill = true;
+										}
+										date = date.AddMilliseconds(1.0);
+										lastTick.lastDate = date;
+										ticks.Add(new TickPriceVolume(symbol, date, price, volume, requestBackfill));
+									}
 								}
 							}
-						}
-						catch
-						{
+							catch
+							{
+							}
 						}
 					}
+				}
+				catch
+				{
 				}
 			}
 			for (int i = 0; i < ticks.Count; i++)

@@ -55,7 +55,7 @@ namespace YahooServer
                     next[symbol] = index + 1;
                     string[] bar = bars[symbol][Math.Min(index, bars[symbol].Length - 1)];
                     quotes.Add(string.Format("{{\"symbol\":\"{0}\",\"regularMarketTime\":{1},\"regularMarketPrice\":{2},\"regularMarketVolume\":{3}}}",
-                        symbol, bar[1], Number(bar[5]), Number(bar[6])));
+                        symbol, Number(bar[1]), Number(bar[5]), Number(bar[6])));
                 }
                 return "{\"quoteResponse\":{\"result\":[" + string.Join(",", quotes) + "]}}";
             }
