@@ -11,7 +11,7 @@ internal sealed class Resources2 {
     internal Resources2() {
     }
     
-    internal static object bs() {
+    internal static global::System.Drawing.Image HeaderPicture() {
         return global::System.Drawing.Image.FromStream(typeof(Resources2).Assembly.GetManifestResourceStream("YahooProvider.header.png"));
     }
 }

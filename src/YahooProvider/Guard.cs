@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-// The obfuscator's string table: each id stands for one string of the Yahoo provider.
+// The Yahoo provider's string table: each id stands for one of its strings.
 // YAHOO_URL, when set, replaces the scheme and host of the Yahoo addresses.
 internal static class Guard
 {
@@ -51,7 +51,7 @@ internal static class Guard
 		{ -1041408861, "Trading is not supported by the Yahoo provider" }
 	};
 
-	public static string ac(int id)
+	public static string Text(int id)
 	{
 		string address;
 		if (!addresses.TryGetValue(id, out address))

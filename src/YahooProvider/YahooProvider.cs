@@ -19,13 +19,13 @@ namespace YahooProvider
 		public void Initialize(ICallDataProvider icall)
 		{
 			callDataProvider = icall;
-			icall.SetSetting(Guard.ac(-1041409566), true);
-			icall.SetSetting(Guard.ac(-1041409650), 60);
-			icall.SetSetting(Guard.ac(-1041409606), true);
-			icall.SetSetting(Guard.ac(-1041409623), true);
-			icall.SetSetting(Guard.ac(-1041409704), 1);
-			icall.SetSetting(Guard.ac(-1041409722), 1);
-			icall.AddSetting(Guard.ac(-1041409684), 50, Guard.ac(-1041409775));
+			icall.SetSetting(Guard.Text(-1041409566), true);
+			icall.SetSetting(Guard.Text(-1041409650), 60);
+			icall.SetSetting(Guard.Text(-1041409606), true);
+			icall.SetSetting(Guard.Text(-1041409623), true);
+			icall.SetSetting(Guard.Text(-1041409704), 1);
+			icall.SetSetting(Guard.Text(-1041409722), 1);
+			icall.AddSetting(Guard.Text(-1041409684), 50, Guard.Text(-1041409775));
 			pollTimer.Elapsed += OnPollTimerElapsed;
 		}
 		public DateType GetTickDateType()
@@ -56,10 +56,10 @@ namespace YahooProvider
 				string symbolList = string.Empty;
 				for (int i = 0; i < batchSize && index < symbols.Length; i++)
 				{
-					symbolList = symbolList + symbols[index] + Guard.ac(-1041409846);
+					symbolList = symbolList + symbols[index] + Guard.Text(-1041409846);
 					index++;
 				}
-				string url = Guard.ac(-1041409854) + symbolList + Guard.ac(-1041409971);
+				string url = Guard.Text(-1041409854) + symbolList + Guard.Text(-1041409971);
 				WebClient client = new WebClient();
 				client.DownloadStringCompleted += new DownloadStringCompletedEventHandler(OnQuotesDownloaded);
 				client.DownloadStringAsync(new Uri(url));
@@ -76,29 +76,29 @@ namespace YahooProvider
 			List<TickPriceVolume> ticks = new List<TickPriceVolume>();
 			lock (lastTicks)
 			{
-				int backfillEvery = (int)callDataProvider.GetSetting(Guard.ac(-1041409684));
+				int backfillEvery = (int)callDataProvider.GetSetting(Guard.Text(-1041409684));
 				Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 				try
 				{
 					JsonData root = JsonMapper.ToObject(e.Result);
 					DateTime epoch = new DateTime(1970, 1, 1);
-					JsonData results = root[Guard.ac(-1041409032)][Guard.ac(-1041409052)];
+					JsonData results = root[Guard.Text(-1041409032)][Guard.Text(-1041409052)];
 					for (int i = 0; i < results.Count; i++)
 					{
 						JsonData quote = results[i];
 						int timestamp;
-						if (int.TryParse(Convert.ToString(quote[Guard.ac(-1041409127)]), out timestamp))
+						if (int.TryParse(Convert.ToString(quote[Guard.Text(-1041409127)]), out timestamp))
 						{
 							try
 							{
-								string symbol = quote[Guard.ac(-1041409151)].ToString().Replace(Guard.ac(-1041409098), string.Empty);
-								string priceText = quote[Guard.ac(-1041409106)] == null ? string.Empty : quote[Guard.ac(-1041409106)].ToString();
-								string volumeText = quote[Guard.ac(-1041409193)] == null ? string.Empty : quote[Guard.ac(-1041409193)].ToString();
+								string symbol = quote[Guard.Text(-1041409151)].ToString().Replace(Guard.Text(-1041409098), string.Empty);
+								string priceText = quote[Guard.Text(-1041409106)] == null ? string.Empty : quote[Guard.Text(-1041409106)].ToString();
+								string volumeText = quote[Guard.Text(-1041409193)] == null ? string.Empty : quote[Guard.Text(-1041409193)].ToString();
 								DateTime date = epoch.AddSeconds((double)timestamp);
 								if (lastTicks.ContainsKey(symbol))
 								{
 									YahooLastTick lastTick = lastTicks[symbol];
-									string tradeKey = priceText + Guard.ac(-1041409159) + timestamp;
+									string tradeKey = priceText + Guard.Text(-1041409159) + timestamp;
 									if (tradeKey == lastTick.lastTrade)
 									{
 										continue;
@@ -336,7 +336,7 @@ namespace YahooProvider
 			try
 			{
 				symbol = symbol.ToUpperInvariant();
-				string url = Guard.ac(-1041409167) + symbol + Guard.ac(-1041409222);
+				string url = Guard.Text(-1041409167) + symbol + Guard.Text(-1041409222);
 				WebClient client = new WebClient();
 				string response = client.DownloadString(url);
 				if (response != null)
@@ -355,14 +355,14 @@ namespace YahooProvider
                     Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture; 
                     JsonData data = JsonMapper.ToObject(response); 
                     DateTime time1970 = new DateTime(1970,1,1); 
-                    JsonData json = data[Guard.ac(-1041409408)][Guard.ac(-1041409052)][0]; 
-                    JsonData quotesData = json[Guard.ac(-1041409356)][Guard.ac(-1041409371)][0]; 
-                    JsonData timestampsData = json[Guard.ac(-1041409447)]; 
-                    JsonData closeData = quotesData[Guard.ac(-1041409463)]; 
-                    JsonData openData = quotesData[Guard.ac(-1041409411)]; 
-                    JsonData highData = quotesData[Guard.ac(-1041409424)]; 
-                    JsonData lowData = quotesData[Guard.ac(-1041409429)]; 
-                    JsonData volumeData = quotesData[Guard.ac(-1041409507)];
+                    JsonData json = data[Guard.Text(-1041409408)][Guard.Text(-1041409052)][0]; 
+                    JsonData quotesData = json[Guard.Text(-1041409356)][Guard.Text(-1041409371)][0]; 
+                    JsonData timestampsData = json[Guard.Text(-1041409447)]; 
+                    JsonData closeData = quotesData[Guard.Text(-1041409463)]; 
+                    JsonData openData = quotesData[Guard.Text(-1041409411)]; 
+                    JsonData highData = quotesData[Guard.Text(-1041409424)]; 
+                    JsonData lowData = quotesData[Guard.Text(-1041409429)]; 
+                    JsonData volumeData = quotesData[Guard.Text(-1041409507)];
 
                     for (int i = 0; i < closeData.Count; i++)
                     {
@@ -407,7 +407,7 @@ namespace YahooProvider
 			}
 			catch (Exception ex)
 			{
-                callDataProvider.AddLogMessage(symbol, Guard.ac(-1041409518) + ex.Message);
+                callDataProvider.AddLogMessage(symbol, Guard.Text(-1041409518) + ex.Message);
 			}
 		}
 		public void BackfillThread_old(object obj)
@@ -418,7 +418,7 @@ namespace YahooProvider
 			try
 			{
 				symbol = symbol.ToUpperInvariant();
-				string url = Guard.ac(-1041409479) + symbol + Guard.ac(-1041408575);
+				string url = Guard.Text(-1041409479) + symbol + Guard.Text(-1041408575);
 				WebClient client = new WebClient();
 				string response = client.DownloadString(url);
                 if (response == null) 
@@ -446,7 +446,7 @@ namespace YahooProvider
                     {
                         continue; 
                     }
-					if (fields[0].StartsWith(Guard.ac(-1041408614)))
+					if (fields[0].StartsWith(Guard.Text(-1041408614)))
 					{
 						Convert.ToInt32(fields[0].Split(new char[]{':'})[1], CultureInfo.InvariantCulture);
 					}
@@ -491,7 +491,7 @@ namespace YahooProvider
 			}
 			catch (Exception ex)
 			{
-				callDataProvider.AddLogMessage(symbol, Guard.ac(-1041409518) + ex.Message);
+				callDataProvider.AddLogMessage(symbol, Guard.Text(-1041409518) + ex.Message);
 			}
 		}
 
@@ -509,7 +509,7 @@ namespace YahooProvider
 
         public string SubmitOrder(SymbolInfo symbolInfo, Order order)
 		{
-            order.OrderStatusMessage = Guard.ac(-1041408861);
+            order.OrderStatusMessage = Guard.Text(-1041408861);
 			return null;
 		}
 
@@ -533,14 +533,14 @@ namespace YahooProvider
 
         public string GetDescription()
 		{
-			return Guard.ac(-1041408630);
+			return Guard.Text(-1041408630);
 		}
 		public ProviderInfo GetProviderInfo()
 		{
             return new ProviderInfo()
 			{
-				HeaderPicture = (System.Drawing.Image)Resources2.bs(),
-                HelpLink = Guard.ac(-1041408824)
+				HeaderPicture = Resources2.HeaderPicture(),
+                HelpLink = Guard.Text(-1041408824)
 			};
 		}
         public int GetMaximumNbSymbols()
@@ -555,17 +555,17 @@ namespace YahooProvider
 
         public string GetName()
 		{
-			return Guard.ac(-1041408891);
+			return Guard.Text(-1041408891);
 		}
 
         public string GetProviderIdent()
         {
-            return Guard.ac(-1041408891); 
+            return Guard.Text(-1041408891); 
         }
 
 		public string GetShortName()
 		{
-			return Guard.ac(-1041408849);
+			return Guard.Text(-1041408849);
 		}
 		
 		public class TickPriceVolume
