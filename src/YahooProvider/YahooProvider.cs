@@ -184,20 +184,20 @@ namespace YahooProvider
 				}
 				else
 				{
-					int num = 1;
+					int lastSunday = 1;
 					for (int j = 1; j <= 31; j++)
 					{
 						DateTime datetime = new DateTime(dt.Year, dt.Month, j);
 						if (datetime.DayOfWeek == DayOfWeek.Sunday)
 						{
-							num = j;
+							lastSunday = j;
 						}
 					}
-					if (dt.Day < num)
+					if (dt.Day < lastSunday)
 					{
 						return true;
 					}
-					if (dt.Day > num)
+					if (dt.Day > lastSunday)
 					{
 						return false;
 					}
@@ -220,26 +220,26 @@ namespace YahooProvider
 				}
 				if (dt.Month == 3)
 				{
-					int num2 = 0;
-					int num3 = 1;
+					int sundays = 0;
+					int secondSunday = 1;
 					for (int k = 1; k <= 31; k++)
 					{
 						DateTime datetime2 = new DateTime(dt.Year, dt.Month, k);
 						if (datetime2.DayOfWeek == DayOfWeek.Sunday)
 						{
-							num3 = k;
-							num2++;
-							if (num2 == 2)
+							secondSunday = k;
+							sundays++;
+							if (sundays == 2)
 							{
 								break;
 							}
 						}
 					}
-					if (dt.Day < num3)
+					if (dt.Day < secondSunday)
 					{
 						return false;
 					}
-					if (dt.Day > num3)
+					if (dt.Day > secondSunday)
 					{
 						return true;
 					}
@@ -255,16 +255,16 @@ namespace YahooProvider
 				}
 				else
 				{
-					int num4 = 1;
-					while (new DateTime(dt.Year, dt.Month, num4).DayOfWeek != DayOfWeek.Sunday)
+					int firstSunday = 1;
+					while (new DateTime(dt.Year, dt.Month, firstSunday).DayOfWeek != DayOfWeek.Sunday)
 					{
-						num4++;
+						firstSunday++;
 					}
-					if (dt.Day < num4)
+					if (dt.Day < firstSunday)
 					{
 						return true;
 					}
-					if (dt.Day > num4)
+					if (dt.Day > firstSunday)
 					{
 						return false;
 					}
