@@ -49,7 +49,7 @@ namespace YahooProvider
                 return; 
             }
 			int batchSize = 150;
-			int batchCount = (int)Math.Ceiling((double)symbols.Length / (double)batchSize);
+			int batchCount = (int)Math.Ceiling((double)symbols.Length / batchSize);
 			int index = 0;
 			for (int batch = 0; batch < batchCount; batch++)
 			{
@@ -94,7 +94,7 @@ namespace YahooProvider
 								string symbol = quote[Guard.Text(-1041409151)].ToString().Replace(Guard.Text(-1041409098), string.Empty);
 								string priceText = quote[Guard.Text(-1041409106)] == null ? string.Empty : quote[Guard.Text(-1041409106)].ToString();
 								string volumeText = quote[Guard.Text(-1041409193)] == null ? string.Empty : quote[Guard.Text(-1041409193)].ToString();
-								DateTime date = epoch.AddSeconds((double)timestamp);
+								DateTime date = epoch.AddSeconds(timestamp);
 								if (lastTicks.ContainsKey(symbol))
 								{
 									YahooLastTick lastTick = lastTicks[symbol];
@@ -344,7 +344,7 @@ namespace YahooProvider
 					DateTime lastTickTime = DateTime.MaxValue;
 					lock (lastTicks)
 					{
-						YahooLastTick lastTick = default(YahooLastTick);
+						YahooLastTick lastTick;
                         if (lastTicks.TryGetValue(symbol, out lastTick) && lastTick.lastDate != DateTime.MinValue)
 						{
 							lastTickTime = lastTick.lastDate;
@@ -376,7 +376,7 @@ namespace YahooProvider
                                 string high = highData[i] == null ? string.Empty : highData[i].ToString();
                                 string close = closeData[i] == null ? string.Empty : closeData[i].ToString();
                                 string open = openData[i] == null ? string.Empty : openData[i].ToString();
-                                DateTime date = time1970.AddSeconds((double)timestamp);
+                                DateTime date = time1970.AddSeconds(timestamp);
 
                                 double parsedClose, parsedHigh, parsedLow, parsedOpen, parsedVolume; 
                                 if (double.TryParse(close, NumberStyles.Any, CultureInfo.InvariantCulture, out parsedClose) && 
