@@ -90,11 +90,11 @@ namespace YahooProvider
         public double[] GetVolume() { return this.Volume.ToArray(); }
         #endregion
 
-        internal void ShiftDates(int v)
+        internal void ShiftDates(int minutes)
         {
             for (int i = 0; i < Date.Count; i++)
             {
-                Date[i] = Date[i].AddMinutes(v);
+                Date[i] = Date[i].AddMinutes(minutes);
             }
         }
     }

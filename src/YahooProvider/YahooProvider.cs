@@ -138,7 +138,7 @@ namespace YahooProvider
 				if (tick.price != 0.0)
 				{
 					callDataProvider.CallTickPriceVolume(tick.symbol, tick.date, 0, tick.price, tick.volume);
-					if (tick.isBackfill)
+					if (tick.requestBackfill)
 					{
 						Backfill(new SymbolInfo(tick.symbol, tick.symbol, 0, string.Empty, string.Empty, string.Empty, 0.0, 0.01, string.Empty), callDataProvider.GetOriginalSymbol(tick.symbol), DateTime.Now, 0, 0);
 					}
@@ -574,14 +574,14 @@ namespace YahooProvider
 			public DateTime date;
 			public double price;
 			public double volume;
-			public bool isBackfill;
-			public TickPriceVolume(string symbol, DateTime date, double price, double volume, bool isBackfill)
+			public bool requestBackfill;
+			public TickPriceVolume(string symbol, DateTime date, double price, double volume, bool requestBackfill)
 			{
 				this.symbol = symbol;
 				this.date = date;
 				this.price = price;
 				this.volume = volume; 
-				this.isBackfill = isBackfill;
+				this.requestBackfill = requestBackfill;
 			}
 		}
 	}
